@@ -46,7 +46,7 @@ public class LightPositionManager : MonoBehaviour {
 				// The inner loop retries random points until one lands inside the collider; if the
 				// box never overlaps the polygon, or coll is null, it never exits and the game
 				// freezes.
-				while(!spriteBound(vec)) {
+				do {
 
 					float randX = Random.Range(minX, maxX);
 					float randY = Random.Range(minY, maxY);
@@ -60,7 +60,7 @@ public class LightPositionManager : MonoBehaviour {
 						addObject(obj, v);
 					}
 
-				}
+				} while(!spriteBound(vec));
 			}
 		}
 	}
