@@ -18,7 +18,7 @@ namespace UnityEngine {
 		static readonly Dictionary<GameObject, float> destroys = new Dictionary<GameObject, float>();
 		static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 		internal static string pendingLevel;
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 
 		public static void addScene(string name, Action build) {
 			scenes[name] = build;
@@ -51,7 +51,7 @@ namespace UnityEngine {
 		public static void frame() {
 			frameCount++;
 			List<MonoBehaviour> waiting;
-			while((waiting = behaviours().Where(b => !b.started).ToList()).Count > 0) {
+			while((waiting = findAll<MonoBehaviour>().Where(b => !b.started).ToList()).Count > 0) {
 				foreach(var b in waiting) {
 					wake(b);
 					b.started = true;
@@ -59,10 +59,10 @@ namespace UnityEngine {
 						startCoroutine(b, routine);
 				}
 			}
-			foreach(var b in behaviours().Where(b => b.started))
+			foreach(var b in running())
 				send(b, "FixedUpdate");
 			physicsStep();
-			foreach(var b in behaviours().Where(b => b.started))
+			foreach(var b in running())
 				send(b, "Update");
 			foreach(var c in coroutines.ToList()) {
 				if(!c.owner.gameObject.activeInHierarchy)
@@ -70,7 +70,7 @@ namespace UnityEngine {
 				else if(frameCount >= c.resumeFrame && Time.time >= c.resumeTime - 0.0001f)
 					step(c);
 			}
-			foreach(var b in behaviours().Where(b => b.started && b.GetComponent<Camera>() != null))
+			foreach(var b in running().Where(b => b.GetComponent<Camera>() != null))
 				send(b, "OnPostRender");
 			foreach(var d in destroys.Where(d => d.Value <= Time.time + 0.0001f).ToList()) {
 				destroys.Remove(d.Key);
@@ -93,8 +93,8 @@ namespace UnityEngine {
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToList();
 		}
 
-		static List<MonoBehaviour> behaviours() {
-			return findAll<MonoBehaviour>().Where(b => !b.destroyed).ToList();
+		static IEnumerable<MonoBehaviour> running() {
+			return findAll<MonoBehaviour>().Where(b => b.started);
 		}
 
 		internal static void wake(MonoBehaviour b) {
@@ -175,9 +175,8 @@ namespace UnityEngine {
 				send(b, message, arg);
 		}
 
-		internal static void destroyAt(Object obj, float time) {
-			var o = obj as GameObject ?? ((Component)obj).gameObject;
-			if(!destroys.ContainsKey(o) || destroys[o] > time)
+		internal static void destroyAt(GameObject o, float time) {
+			if(!destroys.TryGetValue(o, out var at) || at > time)
 				destroys[o] = time;
 		}
 

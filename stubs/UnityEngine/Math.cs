@@ -25,10 +25,6 @@ namespace UnityEngine {
 		public static float SqrMagnitude(Vector2 a) {
 			return a.x * a.x + a.y * a.y;
 		}
-
-		public override string ToString() {
-			return string.Format("({0:F2}, {1:F2})", x, y);
-		}
 	}
 
 	public struct Vector3 {
@@ -48,10 +44,6 @@ namespace UnityEngine {
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-
-		public override string ToString() {
-			return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-		}
 	}
 
 	public struct Quaternion {

@@ -28,6 +28,10 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
+		/// <summary>
+		/// Clones the whole hierarchy with its components and their fields; a field that refers
+		/// into the original refers into the copy.
+		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<Object, Object>();
 			var copy = clone((GameObject)original, null, map);
@@ -69,11 +73,7 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy(Object obj, float t = 0f) {
-			Host.destroyAt(obj, Time.time + t);
-		}
-
-		public override string ToString() {
-			return name;
+			Host.destroyAt((GameObject)obj, Time.time + t);
 		}
 	}
 
@@ -139,10 +139,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();
 		}
-
-		public T[] GetComponents<T>() {
-			return gameObject.GetComponents<T>();
-		}
 	}
 
 	/// <summary>
@@ -187,10 +183,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction {
-	}
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 
 		internal readonly float seconds;
 
@@ -199,7 +192,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Coroutine : YieldInstruction {
+	public class Coroutine {
 
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;

@@ -10,11 +10,10 @@ namespace UnityEngine {
 
 		public bool isKinematic;
 		public float gravityScale = 1f;
-		public float mass = 1f;
 		internal Vector2 velocity, force;
 
 		/// <summary>
-		/// A force over the next step: the velocity changes by force / mass × the step time.
+		/// A force over the next step: the velocity (mass 1) changes by force × the step time.
 		/// </summary>
 		public void AddForce(Vector2 force) {
 			this.force = this.force + force;
@@ -24,7 +23,7 @@ namespace UnityEngine {
 			if(isKinematic) {
 				velocity = new Vector2(0, 0);
 			} else {
-				velocity = velocity + (force * (1f / mass) + new Vector2(0, gravity * gravityScale)) * dt;
+				velocity = velocity + (force + new Vector2(0, gravity * gravityScale)) * dt;
 				transform.Translate(velocity * dt);
 			}
 			force = new Vector2(0, 0);
