@@ -24,7 +24,7 @@ public static class Program {
 				continue;
 			try {
 				run(words);
-			} catch(Exception e) when(e is FormatException || e is IndexOutOfRangeException) {
+			} catch(Exception e) when(e is FormatException || e is IndexOutOfRangeException || e is TargetParameterCountException) {
 				Console.WriteLine("usage: tap | hold S | wait S | click TYPE METHOD [N] | install SCHEME | status");
 			}
 		}
@@ -84,24 +84,29 @@ public static class Program {
 
 	static string status() {
 		var line = "scene=" + Application.loadedLevelName + " score=" + CollisionController.getCurrentScore()
-			+ " last=" + GameUtils.getLastScorePref() + " best=" + GameUtils.getBestScorePref();
+			+ " last=" + GameUtils.getLastScorePref() + " best=" + GameUtils.getBestScorePref() + " plays=" + PlayerPrefs.GetInt("playcount");
 		var ball = Host.find<BallController>();
 		if(ball == null)
 			return line;
 		var hud = Host.find<HUDContoller>();
-		var orb = ball.ballObject.transform.position;
 		var music = new[] { ("title", AudioController.titleBgm), ("game", AudioController.gameBgm), ("newbest", AudioController.newBestBgm) };
-		line += string.Format(CultureInfo.InvariantCulture, " orb=({0:F2},{1:F2})", orb.x, orb.y)
+		line += " orb=" + at(ball.ballObject)
 			+ " started=" + HUDContoller.isGameStarted() + " ended=" + CollisionController.isGameTerminated()
 			+ " paused=" + BallController.getPauseStat() + " newBest=" + HUDContoller.isNewBest
 			+ " speed=" + BallController.getBgSpeed().ToString(CultureInfo.InvariantCulture)
-			+ " lights=" + Host.findAll<RandomLightMover>().Count
-			+ " sections=" + string.Join(",", MapController.getAddedMaps().Select(m => m.name))
+			+ " lights=" + string.Join(",", Host.findAll<RandomLightMover>().Select(l => l.tag + at(l.gameObject)))
+			+ " copies=" + Host.findAll<Transform>().Count(t => t.tag == "enemy")
+			+ " sections=" + string.Join(",", MapController.getAddedMaps().Select(m => m.name + at(m)))
 			+ " music=" + string.Join(",", music.Where(m => m.Item2.isPlaying).Select(m => m.Item1).DefaultIfEmpty("none"));
 		if(ball.pauseTimerObj.activeInHierarchy)
 			line += " countdown=" + ball.pauseTimerText.text;
 		if(hud.resultPanel.activeInHierarchy)
 			line += " result=" + ball.result_current_text.text + " " + ball.result_best_text.text.Replace(' ', '_');
 		return line;
+	}
+
+	static string at(GameObject o) {
+		var p = o.transform.position;
+		return string.Format(CultureInfo.InvariantCulture, "({0:F2},{1:F2})", p.x, p.y);
 	}
 }
