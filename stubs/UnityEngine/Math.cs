@@ -77,6 +77,14 @@ namespace UnityEngine {
 		public Vector3 min { get { return center - size * 0.5f; } }
 		public Vector3 max { get { return center + size * 0.5f; } }
 
+		/// <summary>
+		/// A size scaled by the object, centred on its position.
+		/// </summary>
+		internal static Bounds around(Transform t, Vector3 size) {
+			var s = t.localScale;
+			return new Bounds(t.position, new Vector3(size.x * s.x, size.y * s.y, 0));
+		}
+
 		public bool Intersects(Bounds b) {
 			return min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y;
 		}

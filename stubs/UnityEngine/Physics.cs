@@ -42,10 +42,7 @@ namespace UnityEngine {
 		public Vector2 size = new Vector2(1, 1);
 
 		public override Bounds bounds {
-			get {
-				var s = transform.localScale;
-				return new Bounds(transform.position, new Vector3(size.x * s.x, size.y * s.y, 0));
-			}
+			get { return Bounds.around(transform, size); }
 		}
 	}
 

@@ -17,15 +17,8 @@ namespace UnityEngine {
 			get { return _material ?? (_material = new Material()); }
 		}
 
-		/// <summary>
-		/// The sprite's size scaled by the object, centred on its position.
-		/// </summary>
 		public override Bounds bounds {
-			get {
-				var size = sprite == null ? new Vector3(0, 0, 0) : sprite.bounds.size;
-				var s = transform.localScale;
-				return new Bounds(transform.position, new Vector3(size.x * s.x, size.y * s.y, 0));
-			}
+			get { return Bounds.around(transform, sprite == null ? new Vector3(0, 0, 0) : sprite.bounds.size); }
 		}
 	}
 
