@@ -6,7 +6,7 @@ namespace UnityEngine {
 
 	public class Rigidbody2D : Component {
 
-		public static readonly float gravity = -9.81f;
+		const float gravity = -9.81f;
 
 		public bool isKinematic;
 		public float gravityScale = 1f;
