@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes {
 
-	public static readonly string[] lightTags = { "enemy_blue", "enemy_pink", "enemy_yellow", "enemy_red", "enemy_orange", "enemy_green" };
+	static readonly string[] lightTags = { "enemy_blue", "enemy_pink", "enemy_yellow", "enemy_red", "enemy_orange", "enemy_green" };
 	static readonly string[] mapNames = { "stage_easy_1", "stage_easy_2", "stage_normal_1", "stage_normal_3", "stage_hard_1" };
 	const float caveWidth = 68.26f;
 
@@ -29,16 +29,21 @@ public static class Scenes {
 		return Sprite.Create(new Texture2D(1, 1, TextureFormat.RGB24, false), new Rect(0, 0, width * 100, height * 100), new Vector2(0.5f, 0.5f), 100);
 	}
 
-	static SpriteRenderer draw(GameObject o, float width, float height) {
-		var r = o.AddComponent<SpriteRenderer>();
-		r.sprite = blank(width, height);
-		return r;
+	static void draw(GameObject o, float width, float height) {
+		o.AddComponent<SpriteRenderer>().sprite = blank(width, height);
 	}
 
 	static T collide<T>(GameObject o, bool isTrigger) where T : Collider2D, new() {
 		var c = o.AddComponent<T>();
 		c.isTrigger = isTrigger;
 		return c;
+	}
+
+	static GameObject light(string tag, GameObject prefabs) {
+		var light = make(tag, 0, 0, prefabs, tag);
+		draw(light, 0.5f, 0.5f);
+		collide<BoxCollider2D>(light, true).size = new Vector2(0.5f, 0.5f);
+		return light;
 	}
 
 	static Text text(string name, GameObject parent) {
@@ -96,15 +101,10 @@ public static class Scenes {
 
 		var lights = new List<GameObject>();
 		foreach(var tag in lightTags) {
-			var light = make(tag, 0, 0, prefabs, tag);
-			draw(light, 0.5f, 0.5f);
-			collide<BoxCollider2D>(light, true).size = new Vector2(0.5f, 0.5f);
-			light.AddComponent<RandomLightMover>();
-			lights.Add(light);
+			var coloured = light(tag, prefabs);
+			coloured.AddComponent<RandomLightMover>();
+			lights.Add(coloured);
 		}
-		var plainLight = make("enemy", 0, 0, prefabs, "enemy");
-		draw(plainLight, 0.5f, 0.5f);
-		collide<BoxCollider2D>(plainLight, true).size = new Vector2(0.5f, 0.5f);
 
 		var hud = make("hud").AddComponent<HUDContoller>();
 		hud.startLayer = make("start_layer", 0, 0, hud.gameObject);
@@ -113,7 +113,7 @@ public static class Scenes {
 		hud.settingsPanel.SetActive(false);
 		hud.rankingManager = system.GetComponent<RankingManager>();
 
-		// The orb falls at half the engine's gravity, so a held press lifts it.
+		// At about half the engine's gravity a held press lifts the orb and a tap every 0.2 s holds it level.
 		var orb = make("orb");
 		draw(orb, 0.5f, 0.5f);
 		orb.AddComponent<Rigidbody2D>().gravityScale = 0.53f;
@@ -164,7 +164,7 @@ public static class Scenes {
 		spawner.barObject = bar;
 
 		var positions = make("light_positions").AddComponent<LightPositionManager>();
-		positions.obj = plainLight;
+		positions.obj = light("enemy", prefabs);
 		positions.posObj = make("light_area", -7, 3);
 		collide<PolygonCollider2D>(positions.posObj, true).points = new[] { new Vector2(-1, 0), new Vector2(0, -1), new Vector2(1, 0), new Vector2(0, 1) };
 		positions.minX = -8;
