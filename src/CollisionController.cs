@@ -118,12 +118,14 @@ public class CollisionController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Grows to 1.5 over 2s, then shrinks to 0.1 over 10s by chaining through OnComplete.
+	/// Grows to 1.5 over 2s, then shrinks to 0.1 over 10s by chaining through OnComplete. The pulse
+	/// of an earlier orb is stopped first, so only this one drives the scale.
 	/// </summary>
 	public void scaleUp()
 	{
 		BallController.changeColorFlg(true);
 
+		scaleObject.transform.DOKill();
 		scaleUpTween = scaleObject.transform.DOScale(new Vector3(1.5f,1.5f,1.5f),2f);
 		
 	

@@ -1,6 +1,6 @@
 // Replaces the tween library (DG.Tweening), which no registry serves: linear tweens of a
 // material's alpha, a transform's scale and its position, advanced by the engine's frames through a
-// hidden object's Update. Only the members the game's scripts call are here.
+// hidden object's Update and killed by target. Only the members the game's scripts call are here.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -70,6 +70,12 @@ namespace DG.Tweening {
 			return tween;
 		}
 
+		internal static void kill(Object target) {
+			foreach(var t in tweens)
+				if(t.target == target)
+					t.killed = true;
+		}
+
 		/// <summary>
 		/// Advances every live tween one frame; a tween whose target is destroyed is dropped.
 		/// </summary>
@@ -77,7 +83,7 @@ namespace DG.Tweening {
 			foreach(var t in tweens.ToArray()) {
 				if(t.target == null)
 					t.killed = true;
-				else
+				else if(!t.killed)
 					t.update(Time.deltaTime);
 			}
 			tweens.RemoveAll(t => t.killed);
@@ -92,6 +98,13 @@ namespace DG.Tweening {
 	}
 
 	public static class ShortcutExtensions {
+
+		/// <summary>
+		/// Stops the target's tweens where they stand, without their completion callbacks.
+		/// </summary>
+		public static void DOKill(this Component target) {
+			DOTween.kill(target);
+		}
 
 		public static Tween DOFade(this Material target, float endValue, float duration) {
 			float from = target.color.a;
