@@ -43,9 +43,9 @@ public class LightPositionManager : MonoBehaviour {
 			yield return new WaitForSeconds(2f);
 
 			if(flg) {
-				// The inner loop retries random points until one lands inside the collider; if the
-				// box never overlaps the polygon, or coll is null, it never exits and the game
-				// freezes.
+				// The inner loop retries random points until one lands inside the collider, one try
+				// a frame after a miss, so a box that never overlaps the polygon, or a missing coll,
+				// cannot freeze the game.
 				do {
 
 					float randX = Random.Range(minX, maxX);
@@ -59,6 +59,8 @@ public class LightPositionManager : MonoBehaviour {
 						Vector3 v = new Vector3(vec.x, vec.y, 0.0f);
 						addObject(obj, v);
 					}
+					else
+						yield return null;
 
 				} while(!spriteBound(vec));
 			}
