@@ -15,6 +15,9 @@ public class BallController : MonoBehaviour {
     private float jumpSpeed  = 2000f;
     private float holdJumpSpeed = 600f;
     private bool isTouchHold = false;
+    private bool isTouchDown = false;
+    private bool isTouchUp = false;
+    private bool isInputRead = false;
     public float minY;      // boudary Min y
     public float maxY;      // boudary Max y
     private int bestScore;
@@ -82,6 +85,8 @@ public class BallController : MonoBehaviour {
     }
 
     void Update () {
+        readInput();
+        isInputRead = false;
         if(isPauseTimer)
             pauseTimer();
     }
@@ -90,14 +95,16 @@ public class BallController : MonoBehaviour {
 
 
     /// <summary>
-    /// Input is polled here, so a press between physics steps can be missed or seen late.
+    /// Each press and release is applied once, by the first physics step that follows it.
     /// </summary>
     void FixedUpdate () {
         if(ballObject != null)
             {
 
-                if(Input.GetMouseButtonDown(0))
+                readInput();
+                if(isTouchDown)
                 {
+                    isTouchDown = false;
                     moveBallUp();
                     incIntensity();
                     isTouchHold = true;
@@ -105,8 +112,9 @@ public class BallController : MonoBehaviour {
 
                 }
 
-                if(Input.GetMouseButtonUp(0))
+                if(isTouchUp)
                 {
+                    isTouchUp = false;
                     isTouchHold = false;
                     decIntensity();
                 }
@@ -162,6 +170,22 @@ public class BallController : MonoBehaviour {
 
 
         
+    }
+
+    /// <summary>
+    /// Takes a frame's press and release once: in its first physics step or, in a frame with none,
+    /// in Update, kept for the next step.
+    /// </summary>
+    void readInput()
+    {
+        if(!isInputRead)
+            {
+                isInputRead = true;
+                if(Input.GetMouseButtonDown(0))
+                    isTouchDown = true;
+                if(Input.GetMouseButtonUp(0))
+                    isTouchUp = true;
+            }
     }
 
     void initVar()
