@@ -79,7 +79,7 @@ public class GameUtils : MonoBehaviour {
 
 	public static void takeScreenshot()
 	{
-		Application.CaptureScreenshot(Application.persistentDataPath + "/" + "screenshot.png");		
+		Application.CaptureScreenshot("screenshot.png");		
 
 	}
 

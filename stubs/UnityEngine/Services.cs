@@ -117,8 +117,11 @@ namespace UnityEngine {
 			Debug.Log("open URL: " + url);
 		}
 
+		/// <summary>
+		/// As on the phone, the file name is taken under persistentDataPath.
+		/// </summary>
 		public static void CaptureScreenshot(string filename) {
-			File.WriteAllBytes(filename, blankPng);
+			File.WriteAllBytes(persistentDataPath + "/" + filename, blankPng);
 		}
 	}
 
