@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -108,6 +109,11 @@ public class PlayTests : SceneTest {
 		var copies = Host.findAll<Transform>().Where(t => t.tag == "enemy").ToList();
 		Assert.Equal(3, copies.Count);
 		Assert.All(copies, c => Assert.True(area.OverlapPoint(c.position)));
+
+		// A box that misses the area holds back the copy, not the frames.
+		manager.minX = manager.maxX = 20;
+		Assert.True(Task.Run(() => Host.run(2f)).Wait(5000));
+		Assert.Equal(3, Host.findAll<Transform>().Count(t => t.tag == "enemy"));
 	}
 
 	[Fact]
@@ -123,8 +129,13 @@ public class PlayTests : SceneTest {
 		Assert.Same(ball.lightSprites[1], ball.ballObject.GetComponent<SpriteRenderer>().sprite);
 		Assert.Same(ball.lightScaleSprites[1], ball.scaleObject.GetComponent<SpriteRenderer>().sprite);
 
+		// A second light in the middle of the pulse starts it anew.
 		var scale = ball.scaleObject.transform;
+		Host.run(1f);
+		Object.Instantiate(Host.find<RandomLightController>().lightObjects[1], orb, Quaternion.identity);
+		Host.frame();
 		Host.run(2f);
+		Assert.Equal(2, CollisionController.getCurrentScore());
 		Assert.InRange(scale.localScale.x, 1.45f, 1.5f);
 		Host.run(10f);
 		Assert.Equal(0.1f, scale.localScale.x, 3);
