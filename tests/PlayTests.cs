@@ -102,7 +102,7 @@ public class PlayTests : SceneTest {
 	}
 
 	[Fact]
-	public void theSpawnerPutsACopyInsideItsAreaEveryTwoSeconds() {
+	public async Task theSpawnerPutsACopyInsideItsAreaEveryTwoSeconds() {
 		var manager = Host.find<LightPositionManager>();
 		var area = manager.posObj.GetComponent<PolygonCollider2D>();
 		Host.run(6.1f);
@@ -112,7 +112,9 @@ public class PlayTests : SceneTest {
 
 		// A box that misses the area holds back the copy, not the frames.
 		manager.minX = manager.maxX = 20;
-		Assert.True(Task.Run(() => Host.run(2f)).Wait(5000));
+		var frames = Task.Run(() => Host.run(2f));
+		Assert.Same(frames, await Task.WhenAny(frames, Task.Delay(5000)));
+		await frames;
 		Assert.Equal(3, Host.findAll<Transform>().Count(t => t.tag == "enemy"));
 	}
 
