@@ -100,7 +100,7 @@ public class GameUtils : MonoBehaviour {
     /// Builds the share text from saved prefs, not the live score, so scores must be saved first.
     /// It returns null for an unknown type.
     /// </summary>
-    public static string getJapanseSocialMsg(MessageType msg)
+    public static string getJapaneseSocialMsg(MessageType msg)
     {
         if(msg == MessageType.LAST_SCORE)
         {
@@ -148,11 +148,11 @@ public class GameUtils : MonoBehaviour {
             {
                 if(HUDContoller.isNewBest)
                     {
-                        return msg = getJapanseSocialMsg(MessageType.BEST_SCORE);
+                        return msg = getJapaneseSocialMsg(MessageType.BEST_SCORE);
                     }
                     
                     else
-                        return msg = getJapanseSocialMsg(MessageType.LAST_SCORE);
+                        return msg = getJapaneseSocialMsg(MessageType.LAST_SCORE);
             }
 
             else

@@ -30,7 +30,7 @@ public class MapController : MonoBehaviour {
 		public List<GameObject> normalMaps;
 		public List<GameObject> hardMaps;
 
-		Vector3 newPositoin;
+		Vector3 newPosition;
 
 		public static List<GameObject> addedMaps;
 
@@ -67,10 +67,10 @@ public class MapController : MonoBehaviour {
 				var lastMapPos = addedMaps[addedMaps.Count - 1].transform.position;
 				// Each new section is placed one cave sprite width, less a small overlap, right of
 				// the last one so no gap shows between sections.
-				newPositoin = new Vector3(lastMapPos.x + (spriteWidth - 0.003f), 0.0f, 0.0f);
+				newPosition = new Vector3(lastMapPos.x + (spriteWidth - 0.003f), 0.0f, 0.0f);
 			}
 			
-			addMap(nextMap, newPositoin);
+			addMap(nextMap, newPosition);
 		}
 
 		void FixedUpdate() {
@@ -89,7 +89,7 @@ public class MapController : MonoBehaviour {
 
 					var spriteWidth = caveSprite.bounds.size.x;
 					var lastMapPos = addedMaps[addedMaps.Count - 1].transform.position;
-					newPositoin = new Vector3(lastMapPos.x + (spriteWidth - 0.033f), 0.0f, 0.0f);
+					newPosition = new Vector3(lastMapPos.x + (spriteWidth - 0.033f), 0.0f, 0.0f);
 
 				}
 
@@ -105,17 +105,17 @@ public class MapController : MonoBehaviour {
 						// plus the mixed-in normal maps.
 						if(_score <= 15){
 							mapRand = Random.Range(0, easyMaps.Count);
-							addMap(easyMaps[mapRand], newPositoin);
+							addMap(easyMaps[mapRand], newPosition);
 
 							Debug.Log("score is less");
 						}	
 						else if(_score > 15 && _score <= 30){
 							mapRand = Random.Range(0, normalMaps.Count);
-							addMap(normalMaps[mapRand], newPositoin);
+							addMap(normalMaps[mapRand], newPosition);
 						}
 						else if(_score > 30 && _score <= 40){
 							mapRand = Random.Range(0, hardMaps.Count);
-							addMap(hardMaps[mapRand], newPositoin);
+							addMap(hardMaps[mapRand], newPosition);
 						}
 						else if(_score > 40){
 
@@ -127,7 +127,7 @@ public class MapController : MonoBehaviour {
 							}
 
 							mapRand = Random.Range(0, hardMaps.Count);
-							addMap(hardMaps[mapRand], newPositoin);
+							addMap(hardMaps[mapRand], newPosition);
 						}
 				}
 			}	
