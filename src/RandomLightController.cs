@@ -45,7 +45,7 @@ public class RandomLightController : MonoBehaviour {
 
 	private List<GameObject> _addedMaps;
 
-	private GameObject currentMap;
+	private GameObject currentSpawnCollider;
 
 	private bool isAdd;
 
@@ -101,11 +101,11 @@ public class RandomLightController : MonoBehaviour {
 
 				// Assumes every section has a child tagged spawn_collider with a Renderer;
 				// otherwise the next line throws.
-				var o = findChildObject(addedMap, "spawn_collider");
-				var spawnColliderBounds = o.GetComponent<Renderer>().bounds;
+				var spawnCollider = findChildObject(addedMap, "spawn_collider");
+				var spawnColliderBounds = spawnCollider.GetComponent<Renderer>().bounds;
 				
 				if(spawnColliderBounds.Intersects(barObject.GetComponent<Renderer>().bounds)){
-					currentMap = o;
+					currentSpawnCollider = spawnCollider;
 				}
 			
 			}
@@ -113,9 +113,9 @@ public class RandomLightController : MonoBehaviour {
 		}
 			
 
-		if(currentMap != null){
+		if(currentSpawnCollider != null){
 			
-			var e = currentMap.GetComponent<PolygonCollider2D>();
+			var spawnArea = currentSpawnCollider.GetComponent<PolygonCollider2D>();
 
 			var randX = Random.Range(minX, maxX);
 			var randY = Random.Range(minY, maxY);
@@ -123,7 +123,7 @@ public class RandomLightController : MonoBehaviour {
 			vec = new Vector2(randX, randY);
 
 
-			if(spriteBoundWithCollider(e, vec)){
+			if(spriteBoundWithCollider(spawnArea, vec)){
 
 
 				int _score = CollisionController.getCurrentScore();
@@ -208,9 +208,9 @@ public class RandomLightController : MonoBehaviour {
 
 	}
 
-	private void addObject(GameObject map, Vector3 pos) {
+	private void addObject(GameObject light, Vector3 pos) {
 		
-		var obj = Instantiate(map, pos, Quaternion.identity) as GameObject;
+		var obj = Instantiate(light, pos, Quaternion.identity) as GameObject;
 		lightsToRemove.Add(obj);
 		flg = true;
 		
@@ -221,15 +221,15 @@ public class RandomLightController : MonoBehaviour {
 		if(lightsToRemove != null){
 
 			// Destroyed lights stay in the list as null entries and are skipped here.
-			foreach(var x in lightsToRemove) {
+			foreach(var light in lightsToRemove) {
 			
-				if(x != null) {
+				if(light != null) {
 				
-					var lightPos = x.transform.position.x;
+					var lightPos = light.transform.position.x;
 
 					if(lightPos < removePosX) {
 
-							Destroy(x);
+							Destroy(light);
 					}
 				
 				}
