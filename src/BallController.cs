@@ -301,9 +301,8 @@ public class BallController : MonoBehaviour {
     private void updateScore()
     {
         var currentScore = CollisionController.getCurrentScore();
-        var best = bestScore;
         scoreText.text =  CollisionController.getCurrentScore().ToString();
-        result_best_text.text = "Best " + best.ToString() ;
+        result_best_text.text = "Best " + bestScore.ToString() ;
         result_current_text.text = currentScore.ToString();
     }
 

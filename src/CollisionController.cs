@@ -75,7 +75,7 @@ public class CollisionController : MonoBehaviour {
 
 		var gObj = other.gameObject;
 		CollisionController.contact = true;
-		CollisionController.collisionTag = gObj.gameObject.tag;
+		CollisionController.collisionTag = gObj.tag;
 	
 
 		if(

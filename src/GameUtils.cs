@@ -65,7 +65,7 @@ public class GameUtils : MonoBehaviour {
 
 	public static int getBestScorePref()
 	{
-		best_pref = (int) PlayerPrefs.GetInt("best_score",0);
+		best_pref = PlayerPrefs.GetInt("best_score",0);
 
 		return best_pref;
 	}
@@ -73,8 +73,7 @@ public class GameUtils : MonoBehaviour {
 
 	public int genRandoms(int x, int y)
 	{
-		int i = Random.Range (x, y);
-		return i;
+		return Random.Range (x, y);
 	}
 
 	public static void takeScreenshot()
@@ -142,27 +141,25 @@ public class GameUtils : MonoBehaviour {
     //switching twitter message 
     public static string getSocialMessage()
     {
-        string msg = string.Empty;
-
         if(Application.systemLanguage  ==  SystemLanguage.Japanese)
             {
                 if(HUDContoller.isNewBest)
                     {
-                        return msg = getJapaneseSocialMsg(MessageType.BEST_SCORE);
+                        return getJapaneseSocialMsg(MessageType.BEST_SCORE);
                     }
                     
                     else
-                        return msg = getJapaneseSocialMsg(MessageType.LAST_SCORE);
+                        return getJapaneseSocialMsg(MessageType.LAST_SCORE);
             }
 
             else
                 {
                     if(HUDContoller.isNewBest)
-                        return msg = getEnglishSocialMsg(MessageType.BEST_SCORE);
+                        return getEnglishSocialMsg(MessageType.BEST_SCORE);
                        
                     
                     else 
-                       return msg = getEnglishSocialMsg(MessageType.LAST_SCORE);
+                       return getEnglishSocialMsg(MessageType.LAST_SCORE);
                 }
 
 
@@ -173,14 +170,7 @@ public class GameUtils : MonoBehaviour {
     public static bool isIPad
     {
             get {
-                 bool isiPad = false;
-
-
-                    isiPad = SystemInfo.deviceModel.Contains("iPad");
-
-
-
-                    return isiPad;
+                    return SystemInfo.deviceModel.Contains("iPad");
                 }
     }
 

@@ -93,9 +93,9 @@ public class LightPositionManager : MonoBehaviour {
 		
 	}
 
-	private void addObject(GameObject map, Vector3 pos) {
+	private void addObject(GameObject light, Vector3 pos) {
 		
-		var obj = Instantiate(map, pos, Quaternion.identity) as GameObject;
+		Instantiate(light, pos, Quaternion.identity);
 		flg = true;
 		
 	}

@@ -152,9 +152,8 @@ public class MapController : MonoBehaviour {
 		/// </summary>
 		private void mixStages(){
 
-			foreach(var mapX in mapList) {
+			foreach(var map in mapList) {
 				
-				var map = mapX;
 				var mapName = map.name;
 				
 				if(mapName.Contains("stage_normal_3")
@@ -175,9 +174,8 @@ public class MapController : MonoBehaviour {
 				normalMaps = new List<GameObject>();
 				hardMaps = new List<GameObject>();
 
-				foreach(var mapX in mapList) {
+				foreach(var map in mapList) {
 
-						var map = mapX;
 						var mapName = map.name;
 
 						// Checks are independent, so a name holding more than one keyword joins

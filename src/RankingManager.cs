@@ -37,7 +37,7 @@ public class RankingManager : MonoBehaviour {
 				
 				if (GameCenterManager.IsPlayerAuthenticated) {
 						
-						GameCenterManager.ReportScore ((long)score, leaderBoardId);
+						GameCenterManager.ReportScore (score, leaderBoardId);
 						
 				}
 		}
