@@ -301,7 +301,7 @@ public class BallController : MonoBehaviour {
     private void updateScore()
     {
         var currentScore = CollisionController.getCurrentScore();
-        scoreText.text =  CollisionController.getCurrentScore().ToString();
+        scoreText.text =  currentScore.ToString();
         result_best_text.text = "Best " + bestScore.ToString() ;
         result_current_text.text = currentScore.ToString();
     }
